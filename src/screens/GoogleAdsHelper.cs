@@ -1,0 +1,6 @@
+using UnityEngine;
+
+struct ABCDStruct
+{
+	public uint A, B, C, D;
+}
