@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Customization : MonoBehaviour {
+	public static int staticCurrent;
+	public static int selectedOptionID;
+}
