@@ -231,17 +231,17 @@ public class Pencil : MonoBehaviour {
 		return new Vector3 (point.transform.position.x + Random.Range(0,0.5f), point.transform.position.y + Random.Range(0,0.5f), point.transform.position.z + Random.Range(0, 2f));
 	}
 	
-	float RandomValue(float from, float to, float time)
+	float RandomValue(float from, float to, float axis)
 	{
 		if (counter % 40 == 0)
 		{
-			if (time == 0)
+			if (axis == 0)
 				lastValueX = Random.Range (from, to);
 			else
 				lastValueY = Random.Range (from, to);
 		}
 		
-		if (time == 0)
+		if (axis == 0)
 		{
 			return lastValueX;
 		}
